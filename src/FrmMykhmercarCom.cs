@@ -7,7 +7,11 @@ using Newtonsoft.Json;
 using Obsalin;
 using Sunny.UI;
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
 
@@ -15,7 +19,70 @@ namespace Obsalin
 {
     public partial class FrmMykhmercarCom : FrmWithCallBack
     {
+        public FrmMykhmercarCom()
+        {
+            InitializeComponent();
+            ToolId = 1;
+            ToolCode = "mykhmercar.com";
+            UrlUtama = Environment.GetEnvironmentVariable("OBSALIN_SITE_URL") ?? "https://www.mykhmercar.com";
+            var lists = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lists.json")));
+            foreach (var list in lists)
+                SaveToList.Nodes.Add(list.Key, list.Value);
+        }
+
         #region Methods   
+
+        /// <summary>Marks the run that start begins; Enable runs the detail step once the list step has cleared it.</summary>
+        private string QEQFCO() => DateTime.Now.ToString("yyyyMMddHHmmss");
+
+        public override async Task OnBrowserReady()
+        {
+            await base.OnBrowserReady();
+            if (!Session.IsProcessing) return;
+            Session.LastProcess = "";
+            Enable();
+        }
+
+        /// <summary>Opens each queued target in turn, waits the detail interval and adds it to Result.</summary>
+        private async void GetDetail()
+        {
+            try
+            {
+                Progres.Maximum = Session.Targets.Count;
+                Progres.Value = 0;
+                var random = new Random();
+                foreach (var target in Session.Targets.ToList())
+                {
+                    if (!Session.IsProcessing) return;
+                    await Driver.GoToAsync(target.Url);
+                    Waiting.Visible = true;
+                    await Task.Delay(random.Next(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax + 1) * 1000);
+                    Waiting.Visible = false;
+                    Result.AddData(target.ExtId, target.Name, target.Url);
+                    IncreaseProgress();
+                }
+            }
+            catch (Exception ex)
+            {
+                AddLog(ex.Message, "Error", true);
+            }
+            StopScrape();
+        }
+
+        public override void StopScrape()
+        {
+            Unable();
+            Executing();
+            base.StopScrape();
+        }
+
+        private void BtnOtherOptions_Click(object sender, EventArgs e)
+        {
+            using (var frm = new FrmIndonetworkCoIdSetting(Session))
+                if (frm.ShowDialog(this) == DialogResult.OK) SaveSession(false);
+        }
+
+        private void timerSaveSetting_Tick(object sender, EventArgs e) => SaveSession(false);
 
         private void Enable()
         {
