@@ -65,6 +65,7 @@ namespace Obsalin
                 Session.LastUpdate = DateTime.Now;
                 SaveSession(false);
                 step = 6;
+                InitFilterUrl();
                 await Browser.InitDriver();
             }
             catch (Exception ex)
