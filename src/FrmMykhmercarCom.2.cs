@@ -43,6 +43,7 @@ namespace Obsalin
                     {
                         AddLog(global::Module1.SERT("", 369340049), global::Module1.SERT("ㅁㅦㅮㅧ", 651178248), true);
                         StopScrape();
+                        return;
                     }
 
                     const int waitTime = 1000;
@@ -50,7 +51,7 @@ namespace Obsalin
                     step = 4;
                     foreach (var element in finds)
                     {
-                        var elementNames = await WebView2Helper.FindElementsSafe(Driver, productNameXPath, true);
+                        var elementNames = await WebView2Helper.FindElementsSafe(element, productNameXPath, true);
                         if (elementNames.IsNullOrEmpty())
                         {
                             AddLog(global::Module1.SERT("", 1363365801), global::Module1.SERT("︽\uFE1A︒\uFE1B", 825818740), true);

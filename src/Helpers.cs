@@ -116,11 +116,18 @@ namespace Obsalin
     public static class WebView2Helper
     {
         /// <summary>The elements that the XPath finds; none when it is empty, bad, or the page is gone.</summary>
-        public static async Task<IElementHandle[]> FindElementsSafe(IPage driver, string xpath, bool silent)
+        public static Task<IElementHandle[]> FindElementsSafe(IPage driver, string xpath, bool silent) =>
+            FindElementsSafe(selector => driver.QuerySelectorAllAsync(selector), xpath, silent);
+
+        /// <summary>The elements that the XPath finds with the element as its context node.</summary>
+        public static Task<IElementHandle[]> FindElementsSafe(IElementHandle element, string xpath, bool silent) =>
+            FindElementsSafe(selector => element.QuerySelectorAllAsync(selector), xpath, silent);
+
+        private static async Task<IElementHandle[]> FindElementsSafe(Func<string, Task<IElementHandle[]>> query, string xpath, bool silent)
         {
             try
             {
-                return await driver.QuerySelectorAllAsync("xpath/" + xpath);
+                return await query("xpath/" + xpath);
             }
             catch (Exception ex)
             {

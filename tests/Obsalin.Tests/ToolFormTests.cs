@@ -65,7 +65,7 @@ namespace Obsalin.Tests
                 start.PerformClick();
                 Assert.Equal(CT.Current.Stop, start.Text);
                 Assert.Equal(": 病", Ui.Get<Label>(menu, "LblStatus").Text.Substring(tool.Account.Length));
-                Ui.Pump(() => log.Any(row => row[2] == CT.Current.LimitResults), 90);
+                Ui.Pump(() => !tool.Session.IsProcessing, 90);
 
                 Assert.Equal(CT.Current.Starting, log[0][2]);
                 Assert.Equal("ㅁㅦㅮㅧ", log[1][1]);
