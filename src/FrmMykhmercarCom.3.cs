@@ -23,6 +23,11 @@ namespace Obsalin
             int step = 0;
             try
             {
+                if (BtnProses.Text == BaseConfig<CT>.Current.Stop)
+                {
+                    StopScrape();
+                    return;
+                }
                 step = 1;
                 if (string.IsNullOrEmpty(SaveToList.Text))
                 {
@@ -71,6 +76,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(string.Format("Terjadi kesalahan: ({0}).{1}", step, ex.Message), global::Module1.SERT("칊칽칽칠칽", 1381158415), true);
+                StopScrape();
             }
         }
     }

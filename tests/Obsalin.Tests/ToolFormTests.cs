@@ -80,7 +80,7 @@ namespace Obsalin.Tests
         }
 
         [Fact]
-        public void StartWithoutAListWarnsAndChangesNothing()
+        public void StartWithoutAListOrWithABadLimitLeavesTheFormIdle()
         {
             Ui.Fresh();
             using (var tool = new FrmMykhmercarCom())
@@ -100,6 +100,15 @@ namespace Obsalin.Tests
                 Assert.Empty(Ui.Get<ListGrid>(tool, "Log").Datas);
                 Assert.False(tool.Session.IsProcessing);
                 Assert.False(File.Exists(Ui.SessionFile));
+
+                Ui.Get<TreeView>(tool, "SaveToList").Nodes[0].Checked = true;
+                Ui.Get<TextBox>(tool, "LimitResults").Text = "ten";
+                Ui.Get<Button>(tool, "BtnProses").PerformClick();
+
+                Assert.StartsWith("Terjadi kesalahan: (3).", Ui.Get<ListGrid>(tool, "Log").Datas.Single()[2]);
+                Assert.True(Ui.Get<Button>(tool, "BtnProses").Enabled);
+                Assert.Equal(CT.Current.Start, Ui.Get<Button>(tool, "BtnProses").Text);
+                Assert.False(tool.Session.IsProcessing);
             }
         }
 
@@ -123,6 +132,31 @@ namespace Obsalin.Tests
                 Assert.Equal(CT.Current.Start, Ui.Get<Button>(tool, "BtnProses").Text);
                 Assert.False(tool.Session.IsProcessing);
                 Assert.True(File.Exists(Ui.SessionFile));
+            }
+        }
+
+        [Fact]
+        public void StopDuringTheDetailStepEndsTheRunAndKeepsTheResults()
+        {
+            Ui.Fresh();
+            using (var tool = new NoListStep())
+            {
+                tool.Session.Cfg.IntervalDetailMin = tool.Session.Cfg.IntervalDetailMax = 1;
+                tool.Start();
+                tool.Session.Targets.Add(new LeadTarget("101", "Toyota Camry 2012", Ui.Site("car.html?id=101"), tool.ToolCode, ""));
+                tool.Session.Targets.Add(new LeadTarget("102", "Lexus RX 350 2010", Ui.Site("car.html?id=102"), tool.ToolCode, ""));
+                tool.Session.LastProcess = "";
+                Ui.Call(tool, "Enable");
+                var result = Ui.Get<ListGrid>(tool, "Result").Datas;
+                Ui.Pump(() => Ui.Get<Label>(tool, "Waiting").Visible);
+
+                Ui.Get<Button>(tool, "BtnProses").PerformClick();
+                Ui.Pump(() => result.Count == 1);
+
+                Assert.Equal("101", result.Single()[0]);
+                Assert.Null(tool.Driver);
+                Assert.False(tool.Session.IsProcessing);
+                Assert.Equal(CT.Current.Start, Ui.Get<Button>(tool, "BtnProses").Text);
             }
         }
 
