@@ -145,6 +145,8 @@ namespace Obsalin
                     $"debugStep:{debugStep} - " + ex.Message,
                     "MykhmercarComSetting::btnOK_Click"
                 );
+                DialogResult = DialogResult.None;
+                ShowWarningDialog(ex.Message);
             }
         }
 
