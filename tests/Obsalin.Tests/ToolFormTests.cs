@@ -29,6 +29,17 @@ namespace Obsalin.Tests
                 Ui.Get<Button>(this, "BtnProses").PerformClick();
                 Ui.Pump(() => Ready);
             }
+
+            /// <summary>Starts, queues two stand-in cars, and runs the detail step with that interval in seconds.</summary>
+            public void StartDetailStep(int interval)
+            {
+                Session.Cfg.IntervalDetailMin = Session.Cfg.IntervalDetailMax = interval;
+                Start();
+                Session.Targets.Add(new LeadTarget("101", "Toyota Camry 2012", Ui.Site("car.html?id=101"), ToolCode, ""));
+                Session.Targets.Add(new LeadTarget("102", "Lexus RX 350 2010", Ui.Site("car.html?id=102"), ToolCode, ""));
+                Session.LastProcess = "";
+                Ui.Call(this, "Enable");
+            }
         }
 
         private static FrmMykhmercarCom OpenFromMenu(FrmMenu menu)
@@ -118,13 +129,7 @@ namespace Obsalin.Tests
             Ui.Fresh();
             using (var tool = new NoListStep())
             {
-                tool.Session.Cfg.IntervalDetailMin = tool.Session.Cfg.IntervalDetailMax = 0;
-                tool.Start();
-                tool.Session.Targets.Add(new LeadTarget("101", "Toyota Camry 2012", Ui.Site("car.html?id=101"), tool.ToolCode, ""));
-                tool.Session.Targets.Add(new LeadTarget("102", "Lexus RX 350 2010", Ui.Site("car.html?id=102"), tool.ToolCode, ""));
-
-                tool.Session.LastProcess = "";
-                Ui.Call(tool, "Enable");
+                tool.StartDetailStep(0);
                 Ui.Pump(() => tool.Driver == null);
 
                 Assert.Equal(new[] { "101", "102" }, Ui.Get<ListGrid>(tool, "Result").Datas.Select(row => row[0]));
@@ -141,12 +146,7 @@ namespace Obsalin.Tests
             Ui.Fresh();
             using (var tool = new NoListStep())
             {
-                tool.Session.Cfg.IntervalDetailMin = tool.Session.Cfg.IntervalDetailMax = 1;
-                tool.Start();
-                tool.Session.Targets.Add(new LeadTarget("101", "Toyota Camry 2012", Ui.Site("car.html?id=101"), tool.ToolCode, ""));
-                tool.Session.Targets.Add(new LeadTarget("102", "Lexus RX 350 2010", Ui.Site("car.html?id=102"), tool.ToolCode, ""));
-                tool.Session.LastProcess = "";
-                Ui.Call(tool, "Enable");
+                tool.StartDetailStep(1);
                 var result = Ui.Get<ListGrid>(tool, "Result").Datas;
                 Ui.Pump(() => Ui.Get<Label>(tool, "Waiting").Visible);
 
