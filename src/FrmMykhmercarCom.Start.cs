@@ -42,7 +42,7 @@ namespace Obsalin
                 Session.IsDebug = IsDebug.Checked;
                 Session.IsLoadImage = IsLoadImages.Checked;
                 step = 4;
-                Session.LastProcess = QEQFCO();
+                Session.LastProcess = NewProcessId();
                 Log.ClearData();
                 Result.ClearData();
                 AddLog(BaseConfig<CT>.Current.Starting, global::Module1.SERT("蕍蕪蕢蕫", 1413383428), true);

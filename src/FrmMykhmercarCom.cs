@@ -33,7 +33,7 @@ namespace Obsalin
         #region Methods   
 
         /// <summary>Marks the run that start begins; Enable runs the detail step once the list step has cleared it.</summary>
-        private string QEQFCO() => DateTime.Now.ToString("yyyyMMddHHmmss");
+        private string NewProcessId() => DateTime.Now.ToString("yyyyMMddHHmmss");
 
         public override async Task OnBrowserReady()
         {
