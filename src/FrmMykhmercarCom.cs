@@ -32,7 +32,7 @@ namespace Obsalin
 
         #region Methods   
 
-        /// <summary>Marks the run that start begins; Enable runs the detail step once the list step has cleared it.</summary>
+        /// <summary>Marks the run that start begins; StartDetailStep runs the detail step once the list step has cleared it.</summary>
         private string NewProcessId() => DateTime.Now.ToString("yyyyMMddHHmmss");
 
         public override async Task OnBrowserReady()
@@ -40,7 +40,7 @@ namespace Obsalin
             await base.OnBrowserReady();
             if (!Session.IsProcessing) return;
             Session.LastProcess = "";
-            Enable();
+            StartDetailStep();
         }
 
         /// <summary>Opens each queued target in turn, waits the detail interval and adds it to Result.</summary>
@@ -71,8 +71,8 @@ namespace Obsalin
 
         public override void StopScrape()
         {
-            Unable();
-            Executing();
+            StopWaiting();
+            SetIdle();
             base.StopScrape();
         }
 
@@ -84,7 +84,7 @@ namespace Obsalin
 
         private void timerSaveSetting_Tick(object sender, EventArgs e) => SaveSession(false);
 
-        private void Enable()
+        private void StartDetailStep()
         {
             BtnContinue.Visible = false;          
             if (Session.LastProcess == "")
@@ -107,7 +107,7 @@ namespace Obsalin
                 GetDetail();
             }
         }
-        private void Unable()
+        private void StopWaiting()
         {
             TimerWaiting.Stop();
             Waiting.Visible = false;
@@ -120,7 +120,7 @@ namespace Obsalin
                 Browser.InitFilterUrl(urls, CoreWebView2WebResourceContext.All);
             }
         }
-        private void Executing()
+        private void SetIdle()
         {          
             Session.IsStopScroll = true;
             Session.IsProcessing = false;

@@ -38,7 +38,7 @@ namespace Obsalin.Tests
                 Session.Targets.Add(new LeadTarget("101", "Toyota Camry 2012", Ui.Site("car.html?id=101"), ToolCode, ""));
                 Session.Targets.Add(new LeadTarget("102", "Lexus RX 350 2010", Ui.Site("car.html?id=102"), ToolCode, ""));
                 Session.LastProcess = "";
-                Ui.Call(this, "Enable");
+                Ui.Call(this, "StartDetailStep");
             }
         }
 
