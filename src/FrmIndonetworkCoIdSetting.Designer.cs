@@ -26,17 +26,17 @@ namespace Obsalin
             this.LblInterval = new UILabel { Location = new Point(10, 240) };
             this.LblIntervalList = new UILabel { Location = new Point(20, 268) };
             this.IntervalListMin = new UITextBox { Location = new Point(140, 265), Width = 50 };
-            this.uiLabel11 = new UILabel { Location = new Point(195, 268), Text = "-" };
+            this.LblIntervalListTo = new UILabel { Location = new Point(195, 268), Text = "-" };
             this.IntervalListMax = new UITextBox { Location = new Point(210, 265), Width = 50 };
             this.LblSecond1 = new UILabel { Location = new Point(265, 268) };
             this.LblIntervalNextPage = new UILabel { Location = new Point(20, 298) };
             this.IntervalNextPageMin = new UITextBox { Location = new Point(140, 295), Width = 50 };
-            this.uiLabel7 = new UILabel { Location = new Point(195, 298), Text = "-" };
+            this.LblIntervalNextPageTo = new UILabel { Location = new Point(195, 298), Text = "-" };
             this.IntervalNextPageMax = new UITextBox { Location = new Point(210, 295), Width = 50 };
             this.LblSecond2 = new UILabel { Location = new Point(265, 298) };
             this.LblIntervalDetail = new UILabel { Location = new Point(20, 328) };
             this.IntervalDetailMin = new UITextBox { Location = new Point(140, 325), Width = 50 };
-            this.uiLabel1 = new UILabel { Location = new Point(195, 328), Text = "-" };
+            this.LblIntervalDetailTo = new UILabel { Location = new Point(195, 328), Text = "-" };
             this.IntervalDetailMax = new UITextBox { Location = new Point(210, 325), Width = 50 };
             this.LblSecond3 = new UILabel { Location = new Point(265, 328) };
             this.BtnReset = new UISymbolButton { Location = new Point(20, 360), AutoSize = true };
@@ -48,9 +48,9 @@ namespace Obsalin
                 this.LblLogin, this.LblUsername, this.Username, this.LblPassword, this.Password, this.LblOptions,
                 this.IsSaveOnlyHasPhone, this.LblPhoneFormat, this.PhoneFormat, this.LblFilterPhoneInitial,
                 this.FilterPhoneInitial, this.FilterPhoneInitialInfo, this.LblInterval, this.LblIntervalList,
-                this.IntervalListMin, this.uiLabel11, this.IntervalListMax, this.LblSecond1, this.LblIntervalNextPage,
-                this.IntervalNextPageMin, this.uiLabel7, this.IntervalNextPageMax, this.LblSecond2, this.LblIntervalDetail,
-                this.IntervalDetailMin, this.uiLabel1, this.IntervalDetailMax, this.LblSecond3, this.BtnReset });
+                this.IntervalListMin, this.LblIntervalListTo, this.IntervalListMax, this.LblSecond1, this.LblIntervalNextPage,
+                this.IntervalNextPageMin, this.LblIntervalNextPageTo, this.IntervalNextPageMax, this.LblSecond2, this.LblIntervalDetail,
+                this.IntervalDetailMin, this.LblIntervalDetailTo, this.IntervalDetailMax, this.LblSecond3, this.BtnReset });
             this.TabFilters.Controls.AddRange(new Control[] { this.LblFilterUrls, this.FilterUrls });
             this.Tab1.TabPages.AddRange(new[] { this.TabOptions, this.TabFilters });
 
