@@ -78,8 +78,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            var cfg = new AppSettings();
-            SetCfg(cfg);
+            SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -223,19 +222,19 @@ namespace Obsalin
                     string phoneInitialResultString = StringHelper.GetBetween(PhoneFormat.Text, "{{", "}}");
                     if (string.IsNullOrEmpty(FilterPhoneInitial.Text) == false)
                     {
-                        var pfi = FilterPhoneInitial.Text.Split(',');
-                        var nfpi = new List<string>();
-                        foreach( var so in pfi)
+                        var prefixes = FilterPhoneInitial.Text.Split(',');
+                        var prefixTexts = new List<string>();
+                        foreach( var prefix in prefixes)
                         {
-                            nfpi.Add(phoneInitialResultString + so + " ,");
+                            prefixTexts.Add(phoneInitialResultString + prefix + " ,");
                         }
-                        phoneInitialResult = string.Join(",", nfpi);
+                        phoneInitialResult = string.Join(",", prefixTexts);
                     }
                 }
             }
             catch (Exception ex)
             {
-                App.Debug("" + ex.Message, "FrmIndonetworkCoIdSetting::SetFilterPhoneInitial");
+                App.Debug(ex.Message, "FrmIndonetworkCoIdSetting::SetFilterPhoneInitial");
             }
             FilterPhoneInitialInfo.Text = phoneInitialResult + "| " + CT.Current.PhoneInitial;
         }
