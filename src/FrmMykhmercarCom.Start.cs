@@ -46,7 +46,7 @@ namespace Obsalin
                 Log.ClearData();
                 Result.ClearData();
                 AddLog(BaseConfig<CT>.Current.Starting, global::Module1.SERT("蕍蕪蕢蕫", 1413383428), true);
-                ((dynamic)FrmMenu).SetAccountStatus(Account, global::Module1.SERT("病", 376272373));
+                FrmMenu.SetAccountStatus(Account, global::Module1.SERT("病", 376272373));
                 Session.Targets.Clear();
                 if (LimitResults.Text == global::Module1.SERT("転", 1513721554))
                     LimitResults.Text = global::Module1.SERT("뀙뀘", 1858842664);

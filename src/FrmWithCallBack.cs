@@ -23,7 +23,7 @@ namespace Obsalin
         public string UrlUtama { get; set; }
         public bool IsDevelopment { get; set; }
         public string Account { get; set; }
-        public Form FrmMenu { get; set; }
+        public FrmMenu FrmMenu { get; set; }
         public Browser Browser { get; }
         public PuppeteerSharp.IPage Driver { get; set; }
 
