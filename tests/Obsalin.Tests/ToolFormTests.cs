@@ -31,7 +31,7 @@ namespace Obsalin.Tests
             }
 
             /// <summary>Starts, queues two stand-in cars, and runs the detail step with that interval in seconds.</summary>
-            public void StartDetailStep(int interval)
+            public void RunDetailStep(int interval)
             {
                 Session.Cfg.IntervalDetailMin = Session.Cfg.IntervalDetailMax = interval;
                 Start();
@@ -129,7 +129,7 @@ namespace Obsalin.Tests
             Ui.Fresh();
             using (var tool = new NoListStep())
             {
-                tool.StartDetailStep(0);
+                tool.RunDetailStep(0);
                 Ui.Pump(() => tool.Driver == null);
 
                 Assert.Equal(new[] { "101", "102" }, Ui.Get<ListGrid>(tool, "Result").Datas.Select(row => row[0]));
@@ -146,7 +146,7 @@ namespace Obsalin.Tests
             Ui.Fresh();
             using (var tool = new NoListStep())
             {
-                tool.StartDetailStep(1);
+                tool.RunDetailStep(1);
                 var result = Ui.Get<ListGrid>(tool, "Result").Datas;
                 Ui.Pump(() => Ui.Get<Label>(tool, "Waiting").Visible);
 
